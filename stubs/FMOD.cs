@@ -1,0 +1,35 @@
+// Stand-in for the FMOD Studio runtime, not FMOD: plays no sound, records what is asked of each event.
+using System.Collections.Generic;
+using FMOD.Studio;
+using UnityEngine;
+
+namespace FMOD.Studio
+{
+    public enum STOP_MODE { ALLOWFADEOUT, IMMEDIATE }
+
+    public class EventInstance
+    {
+        public bool playing;
+        public STOP_MODE? stopMode;
+        public readonly Dictionary<string, float> parameters = new();
+        public void start() => playing = true;
+        public void stop(STOP_MODE mode) => (playing, stopMode) = (false, mode);
+        public void setParameterValue(string name, float value) => parameters[name] = value;
+    }
+}
+
+namespace FMODUnity
+{
+    public static class RuntimeManager
+    {
+        public static readonly List<EventInstance> instances = new();
+
+        public static EventInstance CreateInstance(string path)
+        {
+            instances.Add(new EventInstance());
+            return instances[^1];
+        }
+
+        public static void AttachInstanceToGameObject(EventInstance instance, Transform transform, Rigidbody rigidbody) { }
+    }
+}
