@@ -1,5 +1,4 @@
-// Plays the Unity player's part: builds the scenes' objects, wires them as the inspector would,
-// feeds the keys read from standard input and runs the frames.
+// Plays the Unity player's part: builds the scenes' objects, wires them, feeds keys, runs frames.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -18,6 +17,7 @@ void Frame()
 }
 
 Scenes.Menu().LoadScene("Room");
+Console.WriteLine("Intro playing: " + GameObject.Find("Main Camera").GetComponent<UnityEngine.Video.VideoPlayer>().isPlaying);
 MosquitoController mosquito = Scenes.Room();
 Input.axes["Vertical"] = 1f;
 for (int i = 0; i < 3; i++)

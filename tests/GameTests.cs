@@ -88,7 +88,7 @@ public class GameTests
         // "itch" is not on screen yet, so its first letter is a bad key.
         Press("i");
         Assert.True(mosquito.fireworks.isPlaying);
-        Assert.DoesNotContain(("3", LoadSceneMode.Single), SceneManager.loads);
+        Assert.Empty(SceneManager.loads);
         Press("xx");
         Assert.Contains(("3", LoadSceneMode.Single), SceneManager.loads);
         Assert.Equal(STOP_MODE.ALLOWFADEOUT, RuntimeManager.instances[^1].stopMode);
