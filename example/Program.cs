@@ -25,12 +25,12 @@ for (int i = 0; i < 3; i++)
     Frame();
     Console.WriteLine("Mosquito flies to z = " + mosquito.transform.position.z);
 }
-// The physics engine's part: the mosquito touches the human.
+// Physics: the mosquito touches the human.
 mosquito.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find("Human") });
 Frame();
 GameController game = Scenes.Round(args.Length > 0 ? args[0] : "bite", "blood", "itch", "elbow");
 string line;
-// The round runs until the input ends or a scene replaces it.
+// Until the input ends or a scene replaces the round.
 while (SceneManager.loads[^1].mode == LoadSceneMode.Additive && (line = Console.ReadLine()) != null)
 {
     Input.inputString = line;
@@ -40,7 +40,7 @@ while (SceneManager.loads[^1].mode == LoadSceneMode.Additive && (line = Console.
         + string.Join(" ", Scenes.WordsOnScreen()) + " | code words: " + game.codeWord.text.Replace('\n', ' '));
 }
 
-/// <summary>The objects each scene holds, wired as the inspector would.</summary>
+// The objects each scene holds, wired as the inspector would.
 public static class Scenes
 {
     public static LoadOnClick Menu()

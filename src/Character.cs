@@ -33,8 +33,15 @@ public class Character : MonoBehaviour
             }
         }
         notHandedOut = new Queue<string>(adjustedWords);
-        // A word that leaves the screen untyped means the human noticed the mosquito.
-        ToDelete.OnWordDestroy += () => EventBus.TriggerEvent(nameof(EventManager.OnSlap));
+        // A word lost untyped means the human noticed the mosquito.
+        ToDelete.OnWordDestroy += Slap;
+    }
+
+    void Slap() => EventBus.TriggerEvent(nameof(EventManager.OnSlap));
+
+    void OnDestroy()
+    {
+        ToDelete.OnWordDestroy -= Slap;
     }
 
     public string AddWord()

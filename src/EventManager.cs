@@ -1,8 +1,6 @@
 using UnityEngine.Events;
 
-/// <summary>
-/// The game's events, kept in EventBus under their own names and raised through its TriggerEvent.
-/// </summary>
+// The game's events, kept in EventBus under their own names.
 public static class EventManager
 {
     public static event UnityAction OnFry

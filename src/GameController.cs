@@ -22,16 +22,18 @@ public class GameController : MonoBehaviour
 
     private float nextWordTime;
 
-    /// <summary>
-    /// Subscriptions here are never removed, so handlers stay attached after this object is
-    /// destroyed.
-    /// </summary>
     void Start()
     {
         codeWord.text = activeCharacter.codeWord;
         nextWordTime = Time.time + nextWordInterval;
         EventManager.OnFry += FryPlayer;
         EventManager.OnSlap += SwatPlayer;
+    }
+
+    void OnDestroy()
+    {
+        EventManager.OnFry -= FryPlayer;
+        EventManager.OnSlap -= SwatPlayer;
     }
 
     void FryPlayer()

@@ -106,6 +106,15 @@ public class MosquitoController : MonoBehaviour
         fly.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
     }
 
+    void OnDestroy()
+    {
+        EventManager.OnSlap -= FlyReturn;
+        EventManager.OnFry -= FlyReturn;
+        EventManager.onBadKey -= PlayParticle;
+        FlyReturn();
+        fly.release();
+    }
+
 
     void OnCollisionEnter(Collision collision)
     {

@@ -23,6 +23,11 @@ public class ToDelete : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        Character.wordIsCompleted -= ShouldIDie;
+    }
+
     public void KillMe()
     {
         Character.wordIsCompleted -= ShouldIDie;

@@ -1,4 +1,4 @@
-// Stand-in for the FMOD Studio runtime, not FMOD: plays no sound, records what is asked of each event.
+// Stand-in for the FMOD Studio runtime: records what is asked of each event; no sound.
 using System.Collections.Generic;
 using FMOD.Studio;
 using UnityEngine;
@@ -9,11 +9,12 @@ namespace FMOD.Studio
 
     public class EventInstance
     {
-        public bool playing;
+        public bool playing, released;
         public STOP_MODE? stopMode;
         public readonly Dictionary<string, float> parameters = new();
         public void start() => playing = true;
         public void stop(STOP_MODE mode) => (playing, stopMode) = (false, mode);
+        public void release() => released = true;
         public void setParameterValue(string name, float value) => parameters[name] = value;
     }
 }

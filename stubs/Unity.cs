@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, not Unity: the members the scripts call, with plain bookkeeping.
+// Stand-in for the Unity engine: only the members the scripts call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +21,12 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(GameObject obj) => GameObject.live.Remove(obj);
+        public static void Destroy(GameObject obj)
+        {
+            obj.SendMessage("OnDestroy");
+            obj.components.Clear();
+            GameObject.live.Remove(obj);
+        }
     }
 
     public class Component : Object
@@ -56,7 +61,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new() => (T)Attach(new T());
 
-        // As the serializer does, a null List field that is public or [SerializeField] becomes empty.
+        // As the serializer does, null public or [SerializeField] lists become empty.
         internal Component Attach(Component c)
         {
             c.gameObject = this;
@@ -173,7 +178,6 @@ namespace UnityEngine
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
             a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 
-        // Rotates v as q v q⁻¹.
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
             Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * new Quaternion(-q.x, -q.y, -q.z, q.w);
@@ -238,7 +242,6 @@ namespace UnityEngine.SceneManagement
 
     public enum LoadSceneMode { Single, Additive }
 
-    // Records each load; no scene is built.
     public static class SceneManager
     {
         public static readonly List<(string scene, LoadSceneMode mode)> loads = new();

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Video;
 using Xunit;
 
-// One class, so the tests run one at a time: the engine stand-in's state is static.
+// One class, so tests run one at a time over the stand-in's static state.
 public class GameTests
 {
     public GameTests()
@@ -77,17 +77,21 @@ public class GameTests
     [Fact]
     public void Typing_CompletesWordsAndTheLimitFries()
     {
+        MosquitoController unloaded = Scenes.Room();
         MosquitoController mosquito = Scenes.Room();
         GameController game = Scenes.Round("bite", "blood", "itch", "elbow");
         Frames(6);
+        // Both scenes were loaded before and unloaded.
+        Object.Destroy(unloaded.gameObject);
+        Object.Destroy(Object.Instantiate(game.textObject, default, default));
         Press("blo");
         Assert.Equal("Word typing: blood blo", game.activeWord.text + " " + game.typedWord.text);
         Press("od");
         Assert.Empty(Scenes.WordsOnScreen());
         Assert.Equal("itch\ntopaz\nelbow", game.codeWord.text);
-        // "itch" is not on screen yet, so its first letter is a bad key.
+        // "itch" is not on screen yet.
         Press("i");
-        Assert.True(mosquito.fireworks.isPlaying);
+        Assert.True(mosquito.fireworks.isPlaying && !unloaded.fireworks.isPlaying);
         Assert.Empty(SceneManager.loads);
         Press("xx");
         Assert.Contains(("3", LoadSceneMode.Single), SceneManager.loads);
