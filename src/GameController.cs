@@ -70,12 +70,12 @@ public class GameController : MonoBehaviour
         // An empty string from AddWord means no words are left, so emission stops for good.
         if (!addedWord.Equals(string.Empty))
         {
-            GameObject x = Instantiate(textObject, instPos.position, Quaternion.identity);
+            GameObject wordObject = Instantiate(textObject, instPos.position, Quaternion.identity);
             // The spawned text is reparented under the object named "Canvas" so it renders on the
             // UI.
-            x.transform.SetParent(GameObject.Find("Canvas").transform);
+            wordObject.transform.SetParent(GameObject.Find("Canvas").transform);
             visibleWords.Add(addedWord);
-            x.GetComponent<Text>().text = addedWord;
+            wordObject.GetComponent<Text>().text = addedWord;
             nextWordTime = Time.time + nextWordInterval;
         }
         else
