@@ -28,9 +28,7 @@ public class RandomAnimation : MonoBehaviour
         {
 
             // Range with ints excludes the top, so the move state is 1, 2 or 3.
-            int temp = UnityEngine.Random.Range(1, 4);
-
-            anim.SetInteger("switch", temp);
+            anim.SetInteger("switch", UnityEngine.Random.Range(1, 4));
             // Idle lasts 20 to 119 frames before the next move pick.
             tickIdle = UnityEngine.Random.Range(20, 120);
         }
