@@ -51,8 +51,6 @@ public class MosquitoController : MonoBehaviour
     {
         if (canMove)
         {
-            Vector3 newPos = new Vector3(0, 0, 0);
-
             float horizontalInput = Input.GetAxisRaw("Horizontal");
             float verticalInput = Input.GetAxisRaw("Vertical");
             float heightInput = Input.GetAxisRaw("Height");
@@ -60,9 +58,9 @@ public class MosquitoController : MonoBehaviour
 
             // Horizontal input is negated against transform.right, so the positive axis pushes the
             // insect left.
-            newPos = (horizontalInput * -transform.right) + (verticalInput * transform.forward) + (heightInput * Vector3.up);
+            Vector3 direction = (horizontalInput * -transform.right) + (verticalInput * transform.forward) + (heightInput * Vector3.up);
 
-            rb.AddForce(newPos * speed);
+            rb.AddForce(direction * speed);
 
             if (lockCursor)
                 Cursor.lockState = CursorLockMode.Locked;
