@@ -9,12 +9,11 @@ namespace FMOD.Studio
 
     public class EventInstance
     {
-        public bool playing, released;
         public STOP_MODE? stopMode;
         public readonly Dictionary<string, float> parameters = new();
-        public void start() => playing = true;
-        public void stop(STOP_MODE mode) => (playing, stopMode) = (false, mode);
-        public void release() => released = true;
+        public void start() { }
+        public void stop(STOP_MODE mode) => stopMode = mode;
+        public void release() { }
         public void setParameterValue(string name, float value) => parameters[name] = value;
     }
 }

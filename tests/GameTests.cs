@@ -81,7 +81,7 @@ public class GameTests
         MosquitoController mosquito = Scenes.Room();
         GameController game = Scenes.Round("bite", "blood", "itch", "elbow");
         Frames(6);
-        // Both scenes were loaded before and unloaded.
+        // A mosquito and a word whose scenes were unloaded.
         Object.Destroy(unloaded.gameObject);
         Object.Destroy(Object.Instantiate(game.textObject, default, default));
         Press("blo");
